@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Item : MonoBehaviour
+{
+    public Vector2 sizeInMain;
+    public Vector2 sizeInSpairs;
+}
