@@ -310,6 +310,10 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
+    public class BoxCollider : Collider
+    {
+    }
+
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
