@@ -232,11 +232,9 @@ public class AdvertismentManager : MonoBehaviour
 
                     foreach (Transform transform2 in thisShop.GetComponentsInChildren(typeof(Transform), includeInactive: true))
                     {
-                        // This reverse pass only touches UISprite, while the forward pass scales
-                        // every UIWidget. Other widget types in the shop are not restored.
-                        if (transform2.GetComponent<UISprite>() != null)
+                        if (transform2.GetComponent<UIWidget>() != null)
                         {
-                            transform2.GetComponent<UISprite>().width = (int)(transform2.GetComponent<UISprite>().width / scaleMultiplyier);
+                            transform2.GetComponent<UIWidget>().width = (int)(transform2.GetComponent<UIWidget>().width / scaleMultiplyier);
                             transform2.localPosition = new Vector3(transform2.localPosition.x / scaleMultiplyier, transform2.localPosition.y, transform2.localPosition.z);
                         }
                     }

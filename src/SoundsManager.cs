@@ -148,8 +148,9 @@ public class SoundsManager : MonoBehaviour {
     }
     IEnumerator Siren(float delayMin, float delayMax, int count)
     {
-        // Loops until the coroutine is stopped, for example when this GameObject is deactivated.
-        while (true)
+        // Plays count sirens, each after its random delay; stops sooner if the coroutine is stopped,
+        // for example when this GameObject is deactivated.
+        for (int i = 0; i < count; i++)
         {
             yield return new WaitForSeconds(UnityEngine.Random.Range(delayMin, delayMax));
             randomSiren.Play();
