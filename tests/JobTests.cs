@@ -204,9 +204,9 @@ public class JobTests
     {
         Fresh("Main Menu");
         string links = Run("tap Play", "tap Facebook", "tap More Games", "tap Remove Ads");
-        Assert.Contains("Open URL https://www.facebook.com/", links);
-        Assert.Contains("Open URL market://search?q=meltevio", links);
-        Assert.Contains("Open URL market://details?id=com.meltevio.detective_story_adfree", links);
+        Assert.Contains("Open URL https://www.facebook.com/Meltevio-Developers-Inc/?ref=settings\n", links);
+        Assert.Contains("Open URL market://search?q=meltevio%20developers%20games&c=apps&hl=eng\n", links);
+        Assert.Contains("Open URL market://details?id=com.meltevio.detective_story_adfree\n", links);
     }
 
     [Fact]
