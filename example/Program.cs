@@ -88,6 +88,7 @@ public static class Program
                     running = false;
                     break;
                 case "":
+                case "#":
                     break;
                 default:
                     Debug.Log("Unknown command " + command);

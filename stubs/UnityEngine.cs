@@ -679,8 +679,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Clones a GameObject tree with its components' public and [SerializeField] fields;
-        /// references into the tree point at the clones.
+        /// Clones a GameObject tree, named "(Clone)" at its root, with its components' public and
+        /// [SerializeField] fields; references into the tree point at the clones.
         /// </summary>
         internal static GameObject Clone(GameObject original)
         {
@@ -689,6 +689,7 @@ namespace UnityEngine
             Build(() =>
             {
                 copy = CloneTree(original, null, map);
+                copy.name = original.name + "(Clone)";
                 foreach (KeyValuePair<Object, Object> pair in map.Where(p => p.Key is Component).ToList())
                 {
                     CopyFields((Component)pair.Key, (Component)pair.Value, map);

@@ -214,7 +214,7 @@ public class JobTests
     {
         Fresh("Level 1");
         Run("tap Shop Maker", "wait 0.1");
-        Shop made = Find("UI Root").GetComponentsInChildren<Shop>()[1];
+        Shop made = Get<Shop>("UI Root/Shop(Clone)");
         Assert.Equal(Find("UI Root").transform, made.transform.parent);
         Assert.Equal(-2, made.transform.localPosition.z);
         Assert.Equal(made.transform, made.statusWindow.transform.parent);
