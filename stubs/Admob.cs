@@ -22,8 +22,8 @@ namespace admob
 
         public event AdmobEventHandler bannerEventHandler;
 
-        public bool bannerShown { get; private set; }
-        public bool interstitialLoaded { get; private set; }
+        private bool bannerShown;
+        private bool interstitialLoaded;
 
         public static Admob Instance()
         {

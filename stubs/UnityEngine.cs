@@ -363,11 +363,9 @@ namespace UnityEngine
     {
         public bool mute;
         public bool playOnAwake;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             Debug.Log("Sound " + name + (mute ? " (muted)" : ""));
         }
     }
