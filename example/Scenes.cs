@@ -156,6 +156,7 @@ public static class Scenes
         BackButton back = Button(root, "Back").gameObject.AddComponent<BackButton>();
         back.GetComponent<BoxCollider2D>().size = new Vector2(160, 80);
         back.GetComponent<BoxCollider2D>().enabled = false;
+        back.GetComponent<UIButton>().defaultColor = new Color(1, 1, 1, 0);
         back.gameObject.AddComponent<UISprite>();
         Fade(back.gameObject, 0f, 1f);
         Fade(back.gameObject, 1f, 0f);

@@ -61,6 +61,7 @@ public class JobTests
         Run("wait 0.4");
         Assert.True(collider.enabled);
         Assert.Equal(1f, Get<UISprite>("Back").alpha);
+        Assert.Equal(new Color(1, 1, 1, 1), Get<UIButton>("Back").defaultColor);
         Run("tap Back");
         Assert.False(collider.enabled);
         Assert.True(Find("Back").activeSelf);
