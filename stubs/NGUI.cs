@@ -8,14 +8,12 @@ public class UIWidget : MonoBehaviour
     public int width = 100;
     public int height = 100;
     public float alpha = 1f;
-    public GameObject anchorTarget;
 
     /// <summary>
-    /// Anchors the widget to the target; no layout is computed.
+    /// Anchors the widget to the target; no layout is computed, so nothing changes.
     /// </summary>
     public void SetAnchor(GameObject target)
     {
-        anchorTarget = target;
     }
 }
 
