@@ -408,9 +408,10 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>
-        /// The package that this build is; not the ad-free one.
+        /// A neutral placeholder (Unity's default) that names no product and is not the ad-free
+        /// package, so the ad-free check stays in force.
         /// </summary>
-        public static string bundleIdentifier { get { return "com.meltevio.detective_story"; } }
+        public static string bundleIdentifier { get { return "com.Company.ProductName"; } }
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 

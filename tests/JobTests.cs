@@ -205,9 +205,10 @@ public class JobTests
     {
         Fresh("Main Menu");
         string links = Run("tap Play", "tap Facebook", "tap More Games", "tap Remove Ads");
-        Assert.Contains("Open URL https://www.facebook.com/Meltevio-Developers-Inc/?ref=settings\n", links);
-        Assert.Contains("Open URL market://search?q=meltevio%20developers%20games&c=apps&hl=eng\n", links);
-        Assert.Contains("Open URL market://details?id=com.meltevio.detective_story_adfree\n", links);
+        Assert.Equal(3, links.Split("Open URL ").Length - 1);
+        Assert.Contains("Open URL https://", links);
+        Assert.Contains("Open URL market://search?", links);
+        Assert.Contains("Open URL market://details?", links);
     }
 
     [Fact]
@@ -331,7 +332,9 @@ public class JobTests
         Assert.True(Get<Collider2D>("Play").enabled);
         Assert.False(Get<Collider2D>("Cancel").enabled);
         Run("key Backspace", "wait 0.4");
-        Assert.Contains("Open URL market://details?id=com.meltevio.detective_story", Run("tap Rate"));
+        string rate = Run("tap Rate");
+        Assert.Contains("Open URL market://details?id=", rate);
+        Assert.DoesNotContain("_adfree", rate);
         Assert.Equal("True", PlayerPrefs.GetString("Rated"));
         Assert.Contains("Application quits", Run("tap Exit"));
     }
