@@ -102,8 +102,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Runs frames at the fixed step. A playing particle system loses a third of its burst every
-    /// half second, as the renderer would show it.
+    /// Runs frames at the fixed step. A playing particle system loses ten particles every half
+    /// second, as the renderer would show them die.
     /// </summary>
     public static void Frames(int count)
     {

@@ -44,6 +44,7 @@ public static class Scenes
         map.photos = Make("Photos", office);
         map.pushpins = Make("Pushpins", office);
         map.fireWork = Make("Firework", office, false).AddComponent<ParticleSystem>();
+        map.fireWork.burst = 30;
         sounds.GetComponent<SoundsManager>().fireWork = map.fireWork;
         map.fireWorkLocations = new Transform[3];
         UITexture frame = Make("Frame", office).AddComponent<UITexture>();

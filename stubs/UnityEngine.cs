@@ -2,7 +2,8 @@
 // It keeps the parts of Unity's object model and lifecycle that the scripts rely on. Stand-in-only:
 // Engine.Frame (the host's frame loop), SceneManager.sceneBuilder (the host builds each scene),
 // Input.held, Application.internetReachability's setter and ParticleSystem.particleCount's setter
-// (the device), Camera.aspect's setter (the screen).
+// (the device), ParticleSystem.burst (the particles that Play emits), Camera.aspect's setter (the
+// screen).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -351,10 +352,12 @@ namespace UnityEngine
     {
         public int particleCount { get; set; }
         public bool isPlaying { get; private set; }
+        public int burst;
 
         public void Play()
         {
             isPlaying = true;
+            particleCount = burst;
             Debug.Log("Particles " + name + " play");
         }
     }

@@ -422,12 +422,12 @@ public class JobTests
     [Fact]
     public void SoundsPlayOnlyWhenOn()
     {
-        Fresh("Main Menu");
-        Assert.Contains("Sound backGound", Run("tap Play"));
-        SoundsManager.Instance.fireWork.particleCount = 20;
-        Run("wait 0.05");
-        SoundsManager.Instance.fireWork.particleCount = 10;
-        Assert.Contains("Sound pop", Run("wait 0.05"));
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetString("SaluteOnNewLevel", "True");
+        Saved("Main Menu");
+        string salute = Run("tap Play", "wait 1.5");
+        Assert.Contains("Sound backGound", salute);
+        Assert.True(Count(salute, "Sound pop") >= 2);
         Assert.Contains("Sound hintUsed", Run(SoundsManager.Instance.HintUsed));
         SoundsManager.Instance.SoundsActive = false;
         Assert.Equal("", Run(SoundsManager.Instance.HintUsed));
@@ -435,6 +435,16 @@ public class JobTests
         Fresh("Level 1");
         string level = Run("wait 60");
         Assert.Equal(11, Count(level, "Sound randomSiren"));
+    }
+
+    [Fact]
+    public void CameraPixelRectLoggedWhileSpaceHeld()
+    {
+        Fresh("Main Menu");
+        Input.held.Add(KeyCode.Space);
+        Assert.Contains("(0, 0, 1024, 768)", Run(SoundsManager.AdjustPolygonCollider));
+        Input.held.Clear();
+        Assert.Equal("", Run(SoundsManager.AdjustPolygonCollider));
     }
 
     [Fact]
