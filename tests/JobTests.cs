@@ -205,7 +205,7 @@ public class JobTests
     {
         Fresh("Main Menu");
         string links = Run("tap Play", "tap Facebook", "tap More Games", "tap Remove Ads");
-        Assert.Equal(3, links.Split("Open URL ").Length - 1);
+        Assert.Equal(3, Count(links, "Open URL "));
         Assert.Contains("Open URL https://", links);
         Assert.Contains("Open URL market://search?", links);
         Assert.Contains("Open URL market://details?", links);
