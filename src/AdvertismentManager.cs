@@ -143,6 +143,7 @@ public class AdvertismentManager : MonoBehaviour
     private void SceneManager_sceneUnloaded(Scene arg0)
     {
         ShowInterstitial();
+        isBannerShown = false;
     }
 
 
@@ -159,10 +160,12 @@ public class AdvertismentManager : MonoBehaviour
     {
         if (_showInterstitial && Admob.Instance().isInterstitialReady())
         {
-            // The banner is removed before the interstitial, but isBannerShown and Adjust are left
-            // unchanged, so the polling loop will not re-show the banner while online.
+            // The banner is removed before the interstitial; the unload handler clears
+            // isBannerShown, so the polling loop shows the banner again while online. The next
+            // interstitial is loaded at once, for the next unload.
             Admob.Instance().removeBanner("defaultBanner");
             Admob.Instance().showInterstitial();
+            Admob.Instance().loadInterstitial();
         }
     }
 

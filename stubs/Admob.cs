@@ -1,5 +1,6 @@
 // Stand-in for the AdMob plug-in: an ad service is not rebuilt. It prints what it shows or removes
-// and keeps whether a banner is up and whether an interstitial is loaded.
+// and keeps whether a banner is up and when an interstitial was loaded; like the real load, which goes
+// over the network, a loaded interstitial is ready only from a later frame.
 using UnityEngine;
 
 namespace admob
@@ -23,7 +24,7 @@ namespace admob
         public event AdmobEventHandler bannerEventHandler;
 
         private bool bannerShown;
-        private bool interstitialLoaded;
+        private float interstitialLoadedAt = float.MaxValue;
 
         public static Admob Instance()
         {
@@ -52,21 +53,21 @@ namespace admob
 
         public void loadInterstitial()
         {
-            interstitialLoaded = true;
+            interstitialLoadedAt = Time.time;
         }
 
         public bool isInterstitialReady()
         {
-            return interstitialLoaded;
+            return Time.time > interstitialLoadedAt;
         }
 
         public void showInterstitial()
         {
-            if (interstitialLoaded)
+            if (isInterstitialReady())
             {
                 Debug.Log("Ad: interstitial shown");
             }
-            interstitialLoaded = false;
+            interstitialLoadedAt = float.MaxValue;
         }
     }
 }

@@ -127,7 +127,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void AdsStretchOnceOnlineAndShowOneInterstitialALoad()
+    public void AdsStretchOnceOnlineAndShowAnInterstitialEachUnload()
     {
         Fresh("Level 1");
         Run("wait 2.1");
@@ -138,7 +138,7 @@ public class RuleTests
         Run("wait 40");
         Assert.Equal(110, Get<PolygonCollider2D>("Shape").points[1].x, 3);
 
-        Assert.Contains("interstitial shown", Run("load Main Menu"));
-        Assert.DoesNotContain("interstitial shown", Run("load Checkers"));
+        Assert.Equal(1, Count(Run("load Main Menu"), "interstitial shown"));
+        Assert.Equal(1, Count(Run("load Checkers"), "interstitial shown"));
     }
 }
