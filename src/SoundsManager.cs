@@ -13,7 +13,8 @@ public class SoundsManager : MonoBehaviour {
 
     public static SoundsManager Instance { get; private set; }    
     /// <summary>
-    /// Saved as 0 or 1 under "SoundsActive". Setting it mutes or unmutes only the background music.
+    /// Saved as 0 or 1 under "SoundsActive". Setting it mutes or unmutes only the background music,
+    /// and turning it on starts the music if it is not playing yet.
     /// </summary>
     public bool SoundsActive
     {
@@ -26,6 +27,7 @@ public class SoundsManager : MonoBehaviour {
             soundsActive = value;            
             PlayerPrefs.SetInt("SoundsActive", Convert.ToInt32(soundsActive));
             backGound.mute = !value;
+            EnableBackgoundMusic();
         }
     }
 
@@ -94,7 +96,7 @@ public class SoundsManager : MonoBehaviour {
     }
     void EnableBackgoundMusic()
     {
-        if (SoundsActive)
+        if (SoundsActive && !backGound.isPlaying)
         {
         backGound.Play();
         }

@@ -351,6 +351,9 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public int particleCount { get; set; }
+        /// <summary>
+        /// No clip has a length here, so a source plays on once started.
+        /// </summary>
         public bool isPlaying { get; private set; }
         public int burst;
 
@@ -366,9 +369,14 @@ namespace UnityEngine
     {
         public bool mute;
         public bool playOnAwake;
+        /// <summary>
+        /// No clip has a length here, so a source plays on once started.
+        /// </summary>
+        public bool isPlaying { get; private set; }
 
         public void Play()
         {
+            isPlaying = true;
             Debug.Log("Sound " + name + (mute ? " (muted)" : ""));
         }
     }

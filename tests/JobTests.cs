@@ -413,7 +413,7 @@ public class JobTests
         Assert.Equal(0, PlayerPrefs.GetInt("SoundsActive"));
         Assert.True(Get<AudioSource>("backGound").mute);
         Assert.Equal("Sound/Off", Get<UITexture>("Sound").mainTexture.name);
-        Run("tap Sound");
+        Assert.DoesNotContain("Sound backGound", Run("tap Sound"));
         Assert.Equal("Sound/On", Get<UITexture>("Sound").mainTexture.name);
         Run("tap Style", "tap Style", "tap Style");
         Assert.Equal("Style/1", Get<UITexture>("Style").mainTexture.name);

@@ -121,6 +121,8 @@ public class RuleTests
         Assert.DoesNotContain("Sound backGound", Run("tap Play"));
         Assert.True(Get<AudioSource>("backGound").mute);
         Assert.Equal("Sound/Off", Get<UITexture>("Sound").mainTexture.name);
+        Assert.Contains("Sound backGound", Run("tap Sound"));
+        Run("tap Sound");
 
         Saved("Level 1");
         Assert.DoesNotContain("Sound", Run("wait 11", "tap Save And Exit/Menu"));
