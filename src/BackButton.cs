@@ -51,6 +51,7 @@ public class BackButton : MonoBehaviour
 	public void ActivateBackButton()
 	{
 		gameObject.SetActive(true);
+		fadeIn.enabled = false;
 		fadeOut.ResetToBeginning();
 		fadeOut.PlayForward();
 	}

@@ -67,6 +67,9 @@ public class JobTests
         Assert.True(Find("Back").activeSelf);
         Run("wait 0.4");
         Assert.False(Find("Back").activeSelf);
+        Run("tap Lock Button", "wait 0.4", "tap Back", "wait 0.1", "tap Lock Button", "wait 0.4");
+        Assert.True(Find("Back").activeSelf);
+        Assert.Equal(1f, Get<UISprite>("Back").alpha);
     }
 
     [Fact]
