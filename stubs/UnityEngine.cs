@@ -351,9 +351,6 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public int particleCount { get; set; }
-        /// <summary>
-        /// No clip has a length here, so a source plays on once started.
-        /// </summary>
         public bool isPlaying { get; private set; }
         public int burst;
 
