@@ -187,12 +187,12 @@ public class AdvertismentManager : MonoBehaviour
             {
                 if (transform1.GetComponent<PolygonCollider2D>() != null)
                 {
-                    foreach (Vector2 point in (transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).points)
+                    foreach (Vector2 point in transform1.GetComponent<PolygonCollider2D>().points)
                     {
                         newPoints.Add(new Vector2(point.x / scaleMultiplyier, point.y));
                     }
-                    (transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).points = newPoints.ToArray();
-                    (transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).offset = new Vector2((transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).offset.x / scaleMultiplyier, (transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).offset.y);
+                    transform1.GetComponent<PolygonCollider2D>().points = newPoints.ToArray();
+                    transform1.GetComponent<PolygonCollider2D>().offset = new Vector2(transform1.GetComponent<PolygonCollider2D>().offset.x / scaleMultiplyier, transform1.GetComponent<PolygonCollider2D>().offset.y);
                     // The point buffer is reused across colliders, so it must be cleared after
                     // each one, or the next collider would inherit its points.
                     newPoints.Clear();
@@ -284,20 +284,18 @@ public class AdvertismentManager : MonoBehaviour
     public void AdjustAllColliders()
     {
         List<Vector2> newPoints = new List<Vector2>();
-        int count = 0;
         foreach (Transform transform1 in GameObject.Find("UI Root").GetComponentsInChildren(typeof(Transform), includeInactive: true))
         {
             if (transform1.GetComponent<PolygonCollider2D>() != null)
             {
-                foreach (Vector2 point in (transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).points)
+                foreach (Vector2 point in transform1.GetComponent<PolygonCollider2D>().points)
                 {
                     newPoints.Add(new Vector2(point.x * scaleMultiplyier, point.y));
                 }
 
-                (transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).points = newPoints.ToArray();
-                (transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).offset = new Vector2((transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).offset.x * scaleMultiplyier, (transform1.GetComponent<PolygonCollider2D>() as PolygonCollider2D).offset.y);
+                transform1.GetComponent<PolygonCollider2D>().points = newPoints.ToArray();
+                transform1.GetComponent<PolygonCollider2D>().offset = new Vector2(transform1.GetComponent<PolygonCollider2D>().offset.x * scaleMultiplyier, transform1.GetComponent<PolygonCollider2D>().offset.y);
                 newPoints.Clear();
-                count++;
             }
 
             if (transform1.GetComponent<InventorySlot>() != null)
@@ -401,7 +399,7 @@ public class AdvertismentManager : MonoBehaviour
             {
                 newPoints.Add(new Vector2(point.x * scaleMultiplyier, point.y));
             }
-            (collider2D as PolygonCollider2D).points = newPoints.ToArray();
+            collider2D.points = newPoints.ToArray();
             newPoints.Clear();
         }
     }
