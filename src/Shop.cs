@@ -99,10 +99,10 @@ public class Shop : MonoBehaviour {
             offersTapGestures.Add(offersWindow.GetComponentsInChildren<TapGesture>()[offersWindow.GetComponentsInChildren<TapGesture>().Length - 4 + i]);
         }
         offersWindow.SetActive(false);
-        offersTapGestures[0].Tapped += new System.EventHandler<System.EventArgs>(Buying20Coins);
-        offersTapGestures[1].Tapped += new System.EventHandler<System.EventArgs>(Buying60Coins);
-        offersTapGestures[2].Tapped += new System.EventHandler<System.EventArgs>(Buying100Coins);
-        offersTapGestures[3].Tapped += new System.EventHandler<System.EventArgs>(Buying400Coins);
+        offersTapGestures[0].Tapped += Buying20Coins;
+        offersTapGestures[1].Tapped += Buying60Coins;
+        offersTapGestures[2].Tapped += Buying100Coins;
+        offersTapGestures[3].Tapped += Buying400Coins;
 
         offersWindow.SetActive(false);
 
@@ -114,9 +114,9 @@ public class Shop : MonoBehaviour {
         {
             // The x factor is aspect divided by 16:9. On a 4:3 screen that is 1.333 / 1.778 =
             // 0.75.
-            RatioFixer.Instance.Adjust(item.transform, new Vector2(Camera.main.aspect / 1.777777777777778f, 1));
+            RatioFixer.Instance.Adjust(item.transform, new Vector2(Camera.main.aspect / (16f / 9f), 1));
         }
-        RatioFixer.Instance.Adjust(this2DCollider, new Vector2(Camera.main.aspect / 1.777777777777778f, 1), true);
+        RatioFixer.Instance.Adjust(this2DCollider, new Vector2(Camera.main.aspect / (16f / 9f), 1), true);
     }
     #endregion
     #region Button Events
@@ -129,22 +129,22 @@ public class Shop : MonoBehaviour {
         if (index == 0)
         {
             offersTapGestures[0] = offersWindow.GetComponentsInChildren<TapGesture>()[0];
-            offersTapGestures[0].Tapped += new System.EventHandler<System.EventArgs>(Buying20Coins);
+            offersTapGestures[0].Tapped += Buying20Coins;
         }
         if (index == 1)
         {
             offersTapGestures[1] = offersWindow.GetComponentsInChildren<TapGesture>()[1];
-            offersTapGestures[1].Tapped += new System.EventHandler<System.EventArgs>(Buying60Coins);
+            offersTapGestures[1].Tapped += Buying60Coins;
         }
         if (index == 2)
         {
             offersTapGestures[2] = offersWindow.GetComponentsInChildren<TapGesture>()[2];
-            offersTapGestures[2].Tapped += new System.EventHandler<System.EventArgs>(Buying100Coins);
+            offersTapGestures[2].Tapped += Buying100Coins;
         }
         if (index == 3)
         {
             offersTapGestures[3] = offersWindow.GetComponentsInChildren<TapGesture>()[3];
-            offersTapGestures[3].Tapped += new System.EventHandler<System.EventArgs>(Buying400Coins);
+            offersTapGestures[3].Tapped += Buying400Coins;
         }
     }
     void Shop_Tapped(object sender, System.EventArgs e)
