@@ -24,7 +24,7 @@ public class FPS : MonoBehaviour
 
 		if (avgFrames == i)
 		{
-			label.text = ((1f / (time / avgFrames))).ToString("0.00");
+			label.text = (1f / (time / avgFrames)).ToString("0.00");
 			i = 0;
 			time = 0f;
 		}

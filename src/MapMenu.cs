@@ -44,7 +44,6 @@ public class MapMenu : MonoBehaviour
 
 		for (int i=0;i<=lastCompletedLevel;i++) {
 			try {
-			string fileName = (i+1).ToString()+"c";
 			photos.GetComponentsInChildren<UISprite>()[i].enabled = true;
 			photos.GetComponentsInChildren<Collider2D>()[i].enabled = true;
 			pushpins.GetComponentsInChildren<UISprite>()[i].spriteName = (i+1).ToString()+"g";

@@ -70,9 +70,9 @@ public class PINInput : MonoBehaviour
 
     private void Start()
     {
-        foreach (Component c in GetComponentsInChildren(typeof(Collider2D), true))
+        foreach (Collider2D c in GetComponentsInChildren<Collider2D>(true))
         {
-            RatioFixer.Instance.Adjust(c as Collider2D, new Vector2(Camera.main.aspect / (16f / 9f), 1f), true);
+            RatioFixer.Instance.Adjust(c, new Vector2(Camera.main.aspect / (16f / 9f), 1f), true);
         }
     }
 
