@@ -381,9 +381,9 @@ public class AdvertismentManager : MonoBehaviour
     IEnumerator AdjustShop()
     {
         yield return new WaitForSeconds(0.6f);
-        Shop tempShop = GameObject.Find("UI Root").GetComponentInChildren<Shop>();
+        Shop shop = GameObject.Find("UI Root").GetComponentInChildren<Shop>();
 
-        foreach (Transform transform1 in tempShop.GetComponentsInChildren(typeof(Transform), includeInactive: true))
+        foreach (Transform transform1 in shop.GetComponentsInChildren(typeof(Transform), includeInactive: true))
         {
             if (transform1.GetComponent<UISprite>() != null)
             {
@@ -393,7 +393,7 @@ public class AdvertismentManager : MonoBehaviour
         }
 
         List<Vector2> newPoints = new List<Vector2>();
-        foreach (PolygonCollider2D collider2D in tempShop.GetComponentsInChildren(typeof(PolygonCollider2D), includeInactive: true))
+        foreach (PolygonCollider2D collider2D in shop.GetComponentsInChildren(typeof(PolygonCollider2D), includeInactive: true))
         {
             foreach (Vector2 point in collider2D.points)
             {

@@ -39,14 +39,14 @@ public class NumbersPuzzle : MonoBehaviour
 	
 	public void Check()
 	{
-		string tmp = String.Empty;
+		string enteredCombination = String.Empty;
 
 		foreach	(Digit d in combination)
 		{
-			tmp += d.currentValue.ToString();
+			enteredCombination += d.currentValue.ToString();
 		} 
 
-		if (tmp == currectCombination)
+		if (enteredCombination == currectCombination)
 		{
 			foreach (var e in onSolved) 
 			{

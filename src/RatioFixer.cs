@@ -21,21 +21,21 @@ public class RatioFixer : MonoBehaviour
 
         if (collider is BoxCollider2D)
         {
-            var tmpCollider = (BoxCollider2D)collider;
-            tmpCollider.size = new Vector2(newSize.x * tmpCollider.size.x, tmpCollider.size.y);
+            var boxCollider = (BoxCollider2D)collider;
+            boxCollider.size = new Vector2(newSize.x * boxCollider.size.x, boxCollider.size.y);
         }
 
         if (collider is PolygonCollider2D)
         {
-            var tmpCollider = (PolygonCollider2D)collider;
-            for (var j = 0; j < tmpCollider.pathCount; j++)
+            var polygonCollider = (PolygonCollider2D)collider;
+            for (var j = 0; j < polygonCollider.pathCount; j++)
             {
-                var array = new Vector2[tmpCollider.GetPath(j).Length];
+                var array = new Vector2[polygonCollider.GetPath(j).Length];
                 for (var i = 0; i < array.Length; i++)
                 {
-                    array[i] = new Vector2(tmpCollider.GetPath(j)[i].x * newSize.x, tmpCollider.GetPath(j)[i].y * newSize.y);
+                    array[i] = new Vector2(polygonCollider.GetPath(j)[i].x * newSize.x, polygonCollider.GetPath(j)[i].y * newSize.y);
                 }
-                tmpCollider.SetPath(j, array);
+                polygonCollider.SetPath(j, array);
             }
         }
 
