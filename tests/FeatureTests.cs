@@ -6,9 +6,9 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// One test a job of JOBS.md, in its order, through the example's scenes.
+/// One test for each feature of the game, through the example's scenes.
 /// </summary>
-public class JobTests
+public class FeatureTests
 {
     [Fact]
     public void AdBannerFollowsTheConnection()
